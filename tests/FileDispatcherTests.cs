@@ -119,19 +119,12 @@ public sealed class FileDispatcherTests : IDisposable
     [Fact]
     public void CustomizedPathRootsTheTreeElsewhere()
     {
-        string root = Directory.CreateTempSubdirectory("root").FullName;
-        try
-        {
-            Ini("UseCustomizedPath=T\nCreatePassFailFolder=T", "[Path]\nLogCSVFilePath=" + root + "\n");
-            Run("JalriTec", "PASS", Stamp);
-            Assert.True(File.Exists(Path.Combine(root, "PASS", "ptool_testlog_20261223_101112.txt")));
-            Assert.True(File.Exists(Path.Combine(root, "PASS", "r1.csv")));
-            Assert.False(Directory.Exists(At("PASS")));
-        }
-        finally
-        {
-            Directory.Delete(root, true);
-        }
+        string root = Directory.CreateDirectory(At("root")).FullName;
+        Ini("UseCustomizedPath=T\nCreatePassFailFolder=T", "[Path]\nLogCSVFilePath=" + root + "\n");
+        Run("JalriTec", "PASS", Stamp);
+        Assert.True(File.Exists(At("root", "PASS", "ptool_testlog_20261223_101112.txt")));
+        Assert.True(File.Exists(At("root", "PASS", "r1.csv")));
+        Assert.False(Directory.Exists(At("PASS")));
     }
 
     [Theory]
@@ -164,36 +157,22 @@ public sealed class FileDispatcherTests : IDisposable
     [InlineData(null, false)]
     public void AnotherLogFileCopyOnlyWithBarcode(string? barcode, bool copied)
     {
-        string other = Directory.CreateTempSubdirectory("other").FullName;
-        try
-        {
-            Ini("UseAnotherLogFilePath=T", "[Path]\nAnotherLogFilePath=" + other + "\n[FileName]\nFailTitle=NG\n");
-            Run(new[] { "JalriTec", "FAIL", Stamp, barcode }.OfType<string>().ToArray());
-            string[] expected = copied ? new[] { "B1_20261223101112_NG.txt" } : new string[0];
-            Assert.Equal(expected, Directory.GetFiles(other).Select(Path.GetFileName));
-            if (copied) Assert.Equal("test log", File.ReadAllText(Path.Combine(other, expected[0])));
-        }
-        finally
-        {
-            Directory.Delete(other, true);
-        }
+        string other = Directory.CreateDirectory(At("other")).FullName;
+        Ini("UseAnotherLogFilePath=T", "[Path]\nAnotherLogFilePath=" + other + "\n[FileName]\nFailTitle=NG\n");
+        Run(new[] { "JalriTec", "FAIL", Stamp, barcode }.OfType<string>().ToArray());
+        string[] expected = copied ? new[] { "B1_20261223101112_NG.txt" } : new string[0];
+        Assert.Equal(expected, Directory.GetFiles(other).Select(Path.GetFileName));
+        if (copied) Assert.Equal("test log", File.ReadAllText(Path.Combine(other, expected[0])));
     }
 
     [Fact]
     public void SimpleContentFileGoesToItsFolderUnderItsName()
     {
-        string simple = Directory.CreateTempSubdirectory("simple").FullName;
-        try
-        {
-            Ini("UseSimpleContentLogFile=T", "[Path]\nSimpleContentLogFilePath=" + simple + "\n[FileName]\nSimpleContentLogFileName=result.txt\n");
-            Run("JalriTec", "PASS", Stamp);
-            Assert.Equal("PASS", File.ReadAllText(Path.Combine(simple, "result.txt")));
-            Assert.Equal("", File.ReadAllText(At("ptool_testlog.txt")));
-        }
-        finally
-        {
-            Directory.Delete(simple, true);
-        }
+        string simple = Directory.CreateDirectory(At("simple")).FullName;
+        Ini("UseSimpleContentLogFile=T", "[Path]\nSimpleContentLogFilePath=" + simple + "\n[FileName]\nSimpleContentLogFileName=result.txt\n");
+        Run("JalriTec", "PASS", Stamp);
+        Assert.Equal("PASS", File.ReadAllText(At("simple", "result.txt")));
+        Assert.Equal("", File.ReadAllText(At("ptool_testlog.txt")));
     }
 
     [Theory]
