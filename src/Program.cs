@@ -192,7 +192,8 @@ namespace File_Dispatcher
             // when that level is off, so the two never stack.
             path_2nd = AddBarcodePath(IniFile, p_Type, path_1st, args);
             ModifyFileAndMoveFileToRightPosition(fi, IniFile, dt, p_Type, path_2nd, args);        
-            return 0;
+            // 1 when the computed folder is the current directory, where a CSV file is not copied.
+            return String.Compare(path_2nd, Directory.GetCurrentDirectory()) != 0 ? 0 : 1;
         }
 
         /// <summary>
@@ -355,22 +356,24 @@ namespace File_Dispatcher
 
         /// <summary>
         /// Every .csv file in the current directory is copied into the sorted tree and then
-        /// deleted.
+        /// deleted; when the tree is the current directory itself the file stays where it is.
         /// </summary>
         public static int HandleCSVFile(DateAndTimeStruct dt, ReadINI IniFile, string[] args)
         {
             DirectoryInfo di = new DirectoryInfo(Directory.GetCurrentDirectory());
             foreach (FileInfo fi in di.GetFiles("*.csv"))
             {
-                HandleMainStoreFileProcess(fi, dt, IniFile, "CSV", args);
-                DeleteCSVFile(fi);
+                if (HandleMainStoreFileProcess(fi, dt, IniFile, "CSV", args) == 0)
+                {
+                    DeleteCSVFile(fi);
+                }
             }
             return 0;
         }
 
         public static int DeleteCSVFile(FileInfo fi)
         {
-            //For CSV File, it always be delete
+            //For CSV File, it is deleted once it has been copied
             fi.Delete();
             return 0;
         }

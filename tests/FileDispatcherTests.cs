@@ -76,10 +76,11 @@ public sealed class FileDispatcherTests : IDisposable
     }
 
     [Fact]
-    public void WithoutIniTheDefaultsFileTheLogInTheWorkingFolder()
+    public void WithoutIniTheDefaultsFileTheLogInTheWorkingFolderAndKeepTheCsvFiles()
     {
         Run("JalriTec", "PASS", Stamp);
-        Assert.Equal(new[] { "ptool_testlog.txt", "ptool_testlog_20261223_101112.txt" }, Files());
+        Assert.Equal(new[] { "ptool_testlog.txt", "ptool_testlog_20261223_101112.txt", "r1.csv", "r2.csv" }, Files());
+        Assert.Equal("a,b", File.ReadAllText(At("r1.csv")));
     }
 
     [Fact]
