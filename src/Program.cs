@@ -53,13 +53,11 @@ namespace File_Dispatcher
                 // without their own length test.
                 if (args.Length >= 2 && (args[1] == "PASS" || args[1] == "FAIL"))
                 {
-                    DateTime nowDt;
-                    nowDt = System.DateTime.Now;
                     DateAndTimeStruct dt = new DateAndTimeStruct();
 
                     // The date is fixed once here so every folder and file name from this run
                     // shares the same stamp.
-                    HandleDateAndTime(nowDt, ref dt, args);
+                    HandleDateAndTime(DateTime.Now, ref dt, args);
                     ReadINI iniFile = new ReadINI();
 
                     // Folders must exist before the TXT and CSV copies target them.
@@ -178,11 +176,11 @@ namespace File_Dispatcher
 
             if (IniFile.getUseCustomizedPath() == "T")
             {
-                path_1st = IniFile.getLogCSVFilePath().ToString();
+                path_1st = IniFile.getLogCSVFilePath();
             }
             else
             {
-                path_1st = Directory.GetCurrentDirectory().ToString();
+                path_1st = Directory.GetCurrentDirectory();
             }
 
             path_1st = AddDatePath(dt, IniFile, path_1st);
@@ -541,8 +539,7 @@ namespace File_Dispatcher
                     // CSV files keep their name; they are copied only when the computed folder
                     // differs as a string from the current directory, since otherwise the copy
                     // would target the source file itself.
-                    string orginFileName = fi.Name;
-                    fi.CopyTo(p_Path + "\\" + orginFileName, true);
+                    fi.CopyTo(p_Path + "\\" + fi.Name, true);
                 }
             }
         }
