@@ -629,25 +629,25 @@ namespace File_Dispatcher
 
             string P_CSV_tmpPath = Pass_tmpPath + "\\" + "CSV";
             string F_CSV_tmpPath = Fail_tmpPath + "\\" + "CSV";
-            string Barcode_tp = "";
-            string Barcode_tf = "";
+            string P_Barcode_tmpPath = "";
+            string F_Barcode_tmpPath = "";
             // Without a barcode, or for the other result, these fall back to the plain PASS/FAIL
             // paths, which the guarded creation below does not use.
             if (args.Length >= 4 && args[1] == "PASS")
             {
-                Barcode_tp = Pass_tmpPath + "\\" + args[3];
+                P_Barcode_tmpPath = Pass_tmpPath + "\\" + args[3];
             }
             else
             {
-                Barcode_tp = Pass_tmpPath;
+                P_Barcode_tmpPath = Pass_tmpPath;
             }
             if (args.Length >= 4 && args[1] == "FAIL")
             {
-                Barcode_tf = Fail_tmpPath + "\\" + args[3];
+                F_Barcode_tmpPath = Fail_tmpPath + "\\" + args[3];
             }
             else
             {
-                Barcode_tf = Fail_tmpPath;
+                F_Barcode_tmpPath = Fail_tmpPath;
             }
 
             if (iniFile.getCreatePassFailFolder() == "T")
@@ -684,13 +684,13 @@ namespace File_Dispatcher
             }
             if (iniFile.getCreatePassFailFolder() == "T" && iniFile.getCreateLogCSVFolderInPassFailFolder() == "F" && iniFile.getCreateBarcodeFolderInPassFailFolder() == "T")
             {
-                if ((args.Length >= 4 && args[1] == "PASS") && !Directory.Exists(Barcode_tp))
+                if ((args.Length >= 4 && args[1] == "PASS") && !Directory.Exists(P_Barcode_tmpPath))
                 {
-                    Directory.CreateDirectory(Barcode_tp);
+                    Directory.CreateDirectory(P_Barcode_tmpPath);
                 }
-                if ((args.Length >= 4 && args[1] == "FAIL") && !Directory.Exists(Barcode_tf))
+                if ((args.Length >= 4 && args[1] == "FAIL") && !Directory.Exists(F_Barcode_tmpPath))
                 {
-                    Directory.CreateDirectory(Barcode_tf);
+                    Directory.CreateDirectory(F_Barcode_tmpPath);
                 }
             }
 
